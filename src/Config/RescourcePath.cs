@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Config
+{
+	public class RescourcePath
+	{
+		public const string Sprites    = "Sprites/";                 
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class MenuLoadData : MonoBehaviour
+{
+    void Awake()
+    {
+        StartLoad.Instance.Init();
+    }
+}

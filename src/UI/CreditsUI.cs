@@ -1,0 +1,12 @@
+using UnityEngine;
+
+namespace UI
+{
+    public class CreditsUI : MonoBehaviour
+    {
+        public void OnBackClick()
+        {
+            Application.LoadLevel("Menu");
+        }
+    }
+}

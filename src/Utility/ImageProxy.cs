@@ -1,0 +1,13 @@
+using UnityEngine;
+
+namespace Utility
+{
+    public class ImageProxy : MonoBehaviour
+    {
+        // Use this for initialization
+        void Start()
+        {
+
+        }
+    }
+}
