@@ -50,7 +50,7 @@ namespace UnityEngine
             pendingScene = name;
         }
 
-        // Removes every object of the scene, then builds the named one.
+        // Removes every object of the scene, then builds the named one and wakes it.
         public static void Load(string name)
         {
             foreach (GameObject g in objects)
@@ -64,15 +64,21 @@ namespace UnityEngine
             live = false;
             pendingScene = null;
             SceneBuilder(name);
+            WakeAll();
         }
 
-        public static void Step()
+        static void WakeAll()
         {
             live = true;
             foreach (GameObject g in objects.ToArray())
             {
                 Wake(g, false);
             }
+        }
+
+        public static void Step()
+        {
+            WakeAll();
             foreach (MonoBehaviour b in Running())
             {
                 if (!b.started && IsRunning(b))
@@ -114,6 +120,7 @@ namespace UnityEngine
             {
                 Call(g, "OnApplicationQuit", null);
             }
+            quitRequested = false;
         }
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator body)

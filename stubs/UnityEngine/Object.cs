@@ -111,14 +111,21 @@ namespace UnityEngine
 
         public T GetComponent<T>()
         {
+            T[] found = GetComponents<T>();
+            return found.Length > 0 ? found[0] : default(T);
+        }
+
+        public T[] GetComponents<T>()
+        {
+            List<T> found = new List<T>();
             foreach (Component c in components)
             {
                 if (c is T)
                 {
-                    return (T)(object)c;
+                    found.Add((T)(object)c);
                 }
             }
-            return default(T);
+            return found.ToArray();
         }
 
         // Itself first, then its children.
