@@ -9,7 +9,7 @@ using Utility;
 
 namespace GameHost
 {
-    public static class Scenes
+    public static partial class Scenes
     {
         public static void Build(string name)
         {
@@ -19,6 +19,7 @@ namespace GameHost
                 case "Opening": Opening(); break;
                 case "Menu": Menu(); break;
                 case "Chapter": Chapter(); break;
+                case "MainGame": MainGame(); break;
                 case "GameOver": GameOver(); break;
                 case "Win": Win(); break;
                 case "Files": Files(); break;

@@ -209,6 +209,7 @@ public class PlayMakerStatusController : MonoBehaviour {
         if (UserData.UserDataHelper.Instatce.winCount > 4)
         {
             gameComplete = true;
+            UserData.UserDataHelper.Instatce.SetIntUserDataByKey(UserData.UserDataHelper.BeatTheGame, 1);
         }
         else
         {

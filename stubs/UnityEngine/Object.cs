@@ -21,6 +21,7 @@ namespace UnityEngine
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
             GameObject copy = ((GameObject)original).Copy();
+            copy.name = original.name + "(Clone)";
             copy.transform.position = position;
             copy.transform.rotation = rotation;
             EngineLoop.Wake(copy);

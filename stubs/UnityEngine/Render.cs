@@ -22,14 +22,14 @@ namespace UnityEngine
     {
         public Sprite sprite;
         public Material material = new Material();
-        public int sortingOrder;
+        public int sortingOrder { get; set; }
     }
 
     public class Animator : Behaviour
     {
         Dictionary<string, bool> m_Bools = new Dictionary<string, bool>();
-        public float speed = 1;
-        public string state;
+        public float speed { get; set; } = 1;
+        public string state { get; private set; }
 
         public void SetBool(string name, bool value)
         {
