@@ -83,7 +83,14 @@ public class RulesTests
         Assert.False(purchased);
 
         StoreInventory.GiveItem(QuateViaStore.LAMIA_ADS_PRODUCT_ID, 1);
-        Assert.True(StoreHelper.Instance.HasLamiaItem());
+        try
+        {
+            Assert.True(StoreHelper.Instance.HasLamiaItem());
+        }
+        finally
+        {
+            StoreInventory.GiveItem(QuateViaStore.LAMIA_ADS_PRODUCT_ID, -1);
+        }
 
         ItemData item = QuateViaStore.GetItem(QuateViaStore.LAMIA_ADS_PRODUCT_ID);
         Assert.Equal("lamia_ads", item.Id);

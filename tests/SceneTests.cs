@@ -78,14 +78,22 @@ public class SceneTests : HostSession
     [Fact]
     public void TheEndingOffersTheVideoUntilRemoveAdsIsOwned()
     {
+        PlayerPrefs.SetInt("SoomlaBalance.lamia_ads", 1);
         Start("Win", "send Ending/MessageBox BuyIAPBtn");
         Assert.True(Find("Ending/MessageBox").activeSelf);
         Assert.False(Find("Ending/Video").activeSelf);
 
         StoreInventory.GiveItem(QuateViaStore.LAMIA_ADS_PRODUCT_ID, 1);
-        Start("Win");
-        Assert.True(Find("Ending/Video").activeSelf);
-        Assert.Equal("scene Menu\n", Run("send Ending/MessageBox Back2Menu"));
+        try
+        {
+            Start("Win");
+            Assert.True(Find("Ending/Video").activeSelf);
+            Assert.Equal("scene Menu\n", Run("send Ending/MessageBox Back2Menu"));
+        }
+        finally
+        {
+            StoreInventory.GiveItem(QuateViaStore.LAMIA_ADS_PRODUCT_ID, -1);
+        }
     }
 
     [Fact]

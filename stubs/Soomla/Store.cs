@@ -1,9 +1,9 @@
 // Stand-in for the Soomla store (billing, Soomla.Store). There is no market here: it answers
 // unpaid. BuyItem takes no payment, gives nothing and raises no purchase event; balances are kept
-// in PlayerPrefs, and only GiveItem, which is for tests alone, adds to them.
+// in memory for the run, never in PlayerPrefs, and only GiveItem, which is for tests alone, adds
+// to them.
 using System;
 using System.Collections.Generic;
-using UnityEngine;
 
 namespace Soomla.Store
 {
@@ -143,11 +143,13 @@ namespace Soomla.Store
 
     public static class StoreInventory
     {
-        const string BalanceKey = "SoomlaBalance.";
+        static Dictionary<string, int> s_Balances = new Dictionary<string, int>();
 
         public static int GetItemBalance(string itemId)
         {
-            return PlayerPrefs.GetInt(BalanceKey + itemId);
+            int balance;
+            s_Balances.TryGetValue(itemId, out balance);
+            return balance;
         }
 
         public static void BuyItem(string itemId)
@@ -160,7 +162,7 @@ namespace Soomla.Store
         public static void GiveItem(string itemId, int amount)
         {
             StoreInfo.GetItem(itemId);
-            PlayerPrefs.SetInt(BalanceKey + itemId, GetItemBalance(itemId) + amount);
+            s_Balances[itemId] = GetItemBalance(itemId) + amount;
         }
     }
 
