@@ -85,8 +85,17 @@ namespace GameHost
             {
                 m_Playing = true;
                 choice.gameObject.SendMessage("closeUI");
-                wheel.SetActive(false);
                 ui.MoveUP();
+                if (wheel.activeSelf)
+                {
+                    // The wheel has picked who starts: the next round is dealt, and its first
+                    // turn comes once the pairs have dropped.
+                    wheel.SetActive(false);
+                    GameObject.FindGameObjectWithTag("GM").SendMessage("newRound");
+                    Deal();
+                    m_NextTurn = 1;
+                    return;
+                }
                 NextTurn();
             }
             else if (hand.startToMove)
@@ -153,8 +162,6 @@ namespace GameHost
             System.Console.WriteLine("round over, lives: Player " + Alive(status.playerLifePoint) + ", AI_1 " + Alive(status.AI_1_LifePoint) + ", AI_2 " + Alive(status.AI_2_LifePoint));
             if (!status.isFinal)
             {
-                GameObject.FindGameObjectWithTag("GM").SendMessage("newRound");
-                Deal();
                 wheel.SetActive(true);
                 return;
             }

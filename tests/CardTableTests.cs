@@ -124,6 +124,7 @@ public class CardTableTests : HostSession
         }
         string lives = "Player 3, AI_1 3, AI_2 3".Replace(holder + " 3", holder + " 2");
         Assert.Contains("round over, lives: " + lives, output);
+        Assert.Equal(1, Cards("Player").Count + Cards("AI_1").Count + Cards("AI_2").Count);
         Assert.False(Find<Animator>("MainGameUI/Curtain").GetBool("moveUP"));
         Assert.True(Find("Wheel").activeSelf);
     }
@@ -149,22 +150,30 @@ public class CardTableTests : HostSession
         Assert.Equal(mine - 1, Hand("Player").getCount());
     }
 
+    // With this seed the two-way deal after the wheel gives the player six cards, all pairs:
+    // the player is out of the round and AI_2, left with the ghost, loses the life.
     [Fact]
     public void AnAIWithNoLivesLeavesTheDealAndTheWheel()
     {
-        Deal(1, 4);
+        Deal(180, 4);
         Status.AI_Lose(1);
         Status.AI_Lose(1);
         Status.AI_Lose(1);
         Assert.Contains("round over, lives: Player 3, AI_1 0, AI_2 3", Run("wait 0.1"));
-        Assert.Equal(0, Hand("AI_1").getCount());
-        Assert.Equal(1, (Hand("Player").getCount() + Hand("AI_2").getCount()) % 2);
         Assert.False(Find("Wheel/Item1").activeSelf);
         Assert.True(Find("Wheel/Item2").activeSelf);
 
-        Run("send Wheel OnTouchClick", "wait 12");
+        Run("send Wheel OnTouchClick");
+        for (int i = 0; i < 300 && Find("Wheel").activeSelf; i++)
+        {
+            Run("wait 0.1");
+        }
         Assert.True(Status.isStart);
-        Assert.False(Find("Wheel").activeSelf);
+        Assert.Equal(0, Hand("AI_1").getCount());
+        Assert.Equal(1, (Hand("Player").getCount() + Hand("AI_2").getCount()) % 2);
+        Run("wait 0.9");
+        Assert.Empty(Cards("Player"));
+        Assert.Contains("round over, lives: Player 3, AI_1 0, AI_2 2", Run("wait 3"));
     }
 
     [Fact]
