@@ -25,6 +25,12 @@ namespace GameHost
         public BookController book;
         float m_OpenTimer = 0.5f;
         float m_FlipTimer = 0.5f;
+        UnityEngine.UI.Image m_Flip;
+
+        void Start()
+        {
+            m_Flip = book.AniController.GetComponent<UnityEngine.UI.Image>();
+        }
 
         void Update()
         {
@@ -32,10 +38,9 @@ namespace GameHost
             {
                 book.IsCanTouch = true;
             }
-            UnityEngine.UI.Image flip = book.AniController.GetComponent<UnityEngine.UI.Image>();
-            if (flip.enabled && (m_FlipTimer -= Time.deltaTime) <= 0)
+            if (m_Flip.enabled && (m_FlipTimer -= Time.deltaTime) <= 0)
             {
-                flip.enabled = false;
+                m_Flip.enabled = false;
                 m_FlipTimer = 0.5f;
                 book.FileTextHelper.DisplayText();
             }
@@ -46,6 +51,7 @@ namespace GameHost
     // skill window, the end of a round and of the level, and the curtain.
     public class MainGameFlow : MonoBehaviour
     {
+        public GM gm;
         public PlayMakerStatusController status;
         public Choice choice;
         public GameObject[] hands;
@@ -62,7 +68,7 @@ namespace GameHost
         {
             status.gameObject.SendMessage("setAI_style");
             choice.gameObject.SendMessage("now_Start");
-            GameObject.FindGameObjectWithTag("GM").GetComponent<GM>().ShareCard();
+            gm.ShareCard();
             Deal();
             choice.gameObject.SendMessage("reChoice");
         }
@@ -91,7 +97,7 @@ namespace GameHost
                     // The wheel has picked who starts: the next round is dealt, and its first
                     // turn comes once the pairs have dropped.
                     wheel.SetActive(false);
-                    GameObject.FindGameObjectWithTag("GM").SendMessage("newRound");
+                    gm.gameObject.SendMessage("newRound");
                     Deal();
                     m_NextTurn = 1;
                     return;

@@ -33,9 +33,10 @@ namespace GameHost
             controller.AI_1_Pos = Obj("AI_1_Pos", null, -4.5f, 3.5f).transform;
             controller.AI_2_Pos = Obj("AI_2_Pos", null, 4.5f, 3.5f).transform;
             controller.allAI = new GameObject[6];
+            string[] names = new DialogueUI_AI_FacePos().Names;
             for (int i = 0; i < controller.allAI.Length; i++)
             {
-                string name = new DialogueUI_AI_FacePos().Names[i];
+                string name = names[i];
                 GameObject character = Obj(name);
                 AIchangeFace faces = character.AddComponent<AIchangeFace>();
                 faces.otherFace = Art(name + " face ", 6);
@@ -133,6 +134,7 @@ namespace GameHost
             effects.AddComponent<EffectAudio>().effects = new AudioClip[] { new AudioClip(), new AudioClip() };
 
             MainGameFlow flow = Obj("MainGameFlow").AddComponent<MainGameFlow>();
+            flow.gm = gm.GetComponent<GM>();
             flow.status = controller;
             flow.choice = choice;
             flow.hands = new GameObject[] { player.gameObject, ai1.gameObject, ai2.gameObject };

@@ -64,8 +64,9 @@ namespace GameHost
             {
                 return true;
             }
-            GameObject target = words.Length > 1 && words[0] != "wait" ? Find(words[1]) : null;
-            if (words.Length > 1 && words[0] != "wait" && target == null)
+            bool needsTarget = words.Length > 1 && words[0] != "wait";
+            GameObject target = needsTarget ? Find(words[1]) : null;
+            if (needsTarget && target == null)
             {
                 Console.WriteLine("no object " + words[1]);
                 return true;

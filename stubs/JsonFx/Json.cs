@@ -6,21 +6,19 @@ namespace JsonFx.Json
 {
     public static class JsonWriter
     {
-        static readonly JsonSerializerOptions Options = new JsonSerializerOptions { IncludeFields = true };
+        internal static readonly JsonSerializerOptions Options = new JsonSerializerOptions { IncludeFields = true };
 
         public static string Serialize(object value)
         {
             return JsonSerializer.Serialize(value, value.GetType(), Options);
         }
-
-        internal static JsonSerializerOptions SerializerOptions { get { return Options; } }
     }
 
     public static class JsonReader
     {
         public static T Deserialize<T>(string value)
         {
-            return JsonSerializer.Deserialize<T>(value, JsonWriter.SerializerOptions);
+            return JsonSerializer.Deserialize<T>(value, JsonWriter.Options);
         }
     }
 }
