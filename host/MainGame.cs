@@ -144,7 +144,8 @@ namespace GameHost
             flow.thanks = thanks;
         }
 
-        // A hand of six card objects, with the places that one to six cards take.
+        // A hand of seven card objects, with the places that one to six cards take: in a two-way
+        // round a hand of six draws a seventh card, which stays until its pair drops.
         static Card Hand(string name, string tag, string cardTag, float x, float y)
         {
             GameObject g = Obj(name, null, x, y);
@@ -152,7 +153,7 @@ namespace GameHost
             Card card = g.AddComponent<Card>();
             card.allCard = new Sprite[] { Art("card 1"), Art("card 2"), Art("card 3"), Art("card 4"), Art("card 5"), Art("card 6"), Art("card 7"), Art("ghost") };
             card.cardobj = new List<GameObject>();
-            for (int i = 0; i < 6; i++)
+            for (int i = 0; i < 7; i++)
             {
                 GameObject c = Obj("Card" + (i + 1), g);
                 c.tag = cardTag;

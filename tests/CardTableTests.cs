@@ -163,17 +163,43 @@ public class CardTableTests : HostSession
         Assert.False(Find("Wheel/Item1").activeSelf);
         Assert.True(Find("Wheel/Item2").activeSelf);
 
-        Run("send Wheel OnTouchClick");
-        for (int i = 0; i < 300 && Find("Wheel").activeSelf; i++)
-        {
-            Run("wait 0.1");
-        }
+        SpinTheWheel();
         Assert.True(Status.isStart);
         Assert.Equal(0, Hand("AI_1").getCount());
         Assert.Equal(1, (Hand("Player").getCount() + Hand("AI_2").getCount()) % 2);
         Run("wait 0.9");
         Assert.Empty(Cards("Player"));
         Assert.Contains("round over, lives: Player 3, AI_1 0, AI_2 2", Run("wait 3"));
+    }
+
+    // The wheel picks who starts; the flow deals once it has stopped.
+    protected void SpinTheWheel()
+    {
+        Run("send Wheel OnTouchClick");
+        for (int i = 0; i < 300 && Find("Wheel").activeSelf; i++)
+        {
+            Run("wait 0.1");
+        }
+    }
+
+    // With this seed the two-way deal after the wheel gives the player six cards, no pair
+    // among them, and the first turn: the card drawn is a seventh until its pair drops.
+    [Fact]
+    public void AHandOfSixTakesASeventhCardUntilItsPairDrops()
+    {
+        Deal(17, 4);
+        Status.AI_Lose(1);
+        Status.AI_Lose(1);
+        Status.AI_Lose(1);
+        Run("wait 0.1");
+        SpinTheWheel();
+        Assert.Equal(6, Hand("Player").getCount());
+        Assert.Equal("turn Player\n", Run("wait 1"));
+        Run("click AI_2/Card1", "click AI_2/Card1");
+        Assert.Equal(7, Hand("Player").getCount());
+        Run("wait 1");
+        Assert.Equal(5, Hand("Player").getCount());
+        Assert.Equal("turn AI_2\n", Run("wait 0.2"));
     }
 
     [Fact]
