@@ -14,6 +14,7 @@ namespace GameHost
     public class Host
     {
         public const int FramesPerSecond = 50;
+        const string Usage = "commands: wait S, send PATH METHOD [ARG], click PATH, swipe PATH DX DY, show PATH, quit";
 
         static void Main(string[] args)
         {
@@ -64,6 +65,14 @@ namespace GameHost
             {
                 return true;
             }
+            // The words that each command takes, its own name included; the last of wait's and swipe's are numbers.
+            int needed = words[0] == "send" ? 3 : words[0] == "swipe" ? 4 : words[0] == "quit" ? 1 : 2;
+            int numbers = words[0] == "wait" ? 1 : words[0] == "swipe" ? 2 : 0;
+            if (words.Length < needed || !Array.TrueForAll(words[(needed - numbers)..needed], w => float.TryParse(w, CultureInfo.InvariantCulture, out _)))
+            {
+                Console.WriteLine(Usage);
+                return true;
+            }
             bool needsTarget = words.Length > 1 && words[0] != "wait";
             GameObject target = needsTarget ? Find(words[1]) : null;
             if (needsTarget && target == null)
@@ -103,7 +112,7 @@ namespace GameHost
                     EngineLoop.Quit();
                     return false;
                 default:
-                    Console.WriteLine("commands: wait S, send PATH METHOD [ARG], click PATH, swipe PATH DX DY, show PATH, quit");
+                    Console.WriteLine(Usage);
                     break;
             }
             if (EngineLoop.quitRequested)

@@ -18,6 +18,18 @@ public class SceneTests : HostSession
     }
 
     [Fact]
+    public void ACommandShortOfItsWordsOrNumbersIsRefusedAndTheGameGoesOn()
+    {
+        Start("Menu");
+        foreach (string command in new[] { "click", "show", "wait", "send Menu", "swipe Start 0", "wait 1s", "swipe Start 0 up" })
+        {
+            Assert.StartsWith("commands: ", Run(command));
+        }
+        Assert.True(host.Run("send Menu OnOptionBtn"));
+        Assert.True(Find("OptionBox").activeSelf);
+    }
+
+    [Fact]
     public void TheCarouselTurnsAndOpensOnlyItsFrontEntry()
     {
         Start("Menu", "swipe Start 0 100", "wait 2");
