@@ -25,6 +25,7 @@ public class SceneTests : HostSession
         {
             Assert.StartsWith("commands: ", Run(command));
         }
+        Assert.StartsWith("Error: SendMessage OnLanuageSelectBtn: ", Run("send Menu OnLanuageSelectBtn English"));
         Assert.True(host.Run("send Menu OnOptionBtn"));
         Assert.True(Find("OptionBox").activeSelf);
     }

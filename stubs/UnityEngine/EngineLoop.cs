@@ -222,18 +222,23 @@ namespace UnityEngine
                     continue;
                 }
                 object[] args = null;
-                if (p.Length == 1)
-                {
-                    Type type = p[0].ParameterType;
-                    args = new object[] { value == null || type.IsInstanceOfType(value) ? value : Convert.ChangeType(value, type, System.Globalization.CultureInfo.InvariantCulture) };
-                }
                 try
                 {
+                    if (p.Length == 1)
+                    {
+                        Type type = p[0].ParameterType;
+                        args = new object[] { value == null || type.IsInstanceOfType(value) ? value : Convert.ChangeType(value, type, System.Globalization.CultureInfo.InvariantCulture) };
+                    }
                     m.Invoke(c, args);
                 }
                 catch (TargetInvocationException e)
                 {
                     Debug.LogException(e.InnerException);
+                }
+                // An argument that its parameter cannot take: an error, as Unity logs it, and nothing is called.
+                catch (Exception e) when (e is FormatException || e is InvalidCastException || e is OverflowException)
+                {
+                    Debug.LogError("SendMessage " + method + ": " + e.Message);
                 }
                 return true;
             }
