@@ -44,7 +44,7 @@ namespace UserData
             else
             {
                 DebugUtils.LogWarning("Should be found key:" + key);
-                return -999;
+                return Config.Common.InvalidNumber;
             }
         }
 

@@ -24,7 +24,7 @@ namespace Utility
 
         public void LoadData() 
         {
-            var csv = (Resources.Load(FilePath) as@TextAsset);
+            var csv = (Resources.Load(FilePath) as TextAsset);
             m_LocalizationData = CSVReader.SplitCsvGrid(csv.text);
         }
 
@@ -40,7 +40,7 @@ namespace Utility
         private int GetLocaLanguage()
         {
             int code = UserData.UserDataHelper.Instatce.GetIntUserDataByKey(UserData.UserDataHelper.LanuageSelect);
-            if (code != -999)
+            if (code != Config.Common.InvalidNumber)
             {
                 return code;
             }
