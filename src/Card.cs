@@ -201,7 +201,6 @@ public class Card : MonoBehaviour {
     public Vector3 getCardPos(int choice) {
 
         Vector3 _pos = Vector3.zero;
-        Vector3 _returenPos = Vector3.zero;
 
         float _X = 0f;
 
@@ -234,8 +233,7 @@ public class Card : MonoBehaviour {
                 break;
         }
 
-        _returenPos = new Vector3(_pos.x * _X-2, 2, 0);
-        return _returenPos;
+        return new Vector3(_pos.x * _X-2, 2, 0);
     }
 
     //拿到別人的牌

@@ -334,8 +334,7 @@ public class PlayMakerStatusController : MonoBehaviour {
 
     public bool check_AI_alive(int index)
     {
-        bool ans = _gm.isAI_alive(index);
-        return ans;
+        return _gm.isAI_alive(index);
     }
 
     public void ThanksBtn()

@@ -73,7 +73,7 @@ namespace UI
                   AudioPlay.Play();
 
 
-                  ani.speed = (float)speed;
+                  ani.speed = speed;
 
                   if (runOtherAni == false)
                         return;
