@@ -36,10 +36,10 @@ public class Choice : MonoBehaviour {
         if (isStart == false)
         {
             if (isCallRand == false) {
-                foreach(GameObject eh in allHead)
+                foreach(GameObject head in allHead)
                 {
-                    eh.GetComponent<RandomWhoToStart>().resetSetting();
-                    eh.GetComponent<RandomWhoToStart>().StartRandom();
+                    head.GetComponent<RandomWhoToStart>().resetSetting();
+                    head.GetComponent<RandomWhoToStart>().StartRandom();
                     
                 }
 
@@ -54,9 +54,9 @@ public class Choice : MonoBehaviour {
                 //false:沒有按下按鈕
                 if (Input.GetMouseButtonDown(0) && startDelay < 0)
                 {
-                    foreach (GameObject eh in allHead)
+                    foreach (GameObject head in allHead)
                     {
-                        eh.GetComponent<RandomWhoToStart>().StopRandom();
+                        head.GetComponent<RandomWhoToStart>().StopRandom();
                     }
                     //選定好人選
                     isStart = true;

@@ -140,13 +140,13 @@ public class GM : MonoBehaviour {
 
                 int pro=Random.Range(0,2);
 
-                bool _b = pro == 0 ? true : false;
+                bool aiFirst = pro == 0 ? true : false;
 
                 for (int i = 0; i < pack.Count; i++)
                 {
                     int r = i % 2;
 
-                    if (_b) {
+                    if (aiFirst) {
                         r = r == 0 ? 1 : 0;
                     }
 

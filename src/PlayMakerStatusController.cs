@@ -80,11 +80,11 @@ public class PlayMakerStatusController : MonoBehaviour {
 
     private void setAI_style()
     {
-        int mytest = UserData.UserDataHelper.Instatce.winCount / 2;
+        int aiPair = UserData.UserDataHelper.Instatce.winCount / 2;
         _gm = GameObject.FindGameObjectWithTag("GM").GetComponent<GM>();
-        int ind_1 = mytest * 2;
+        int ind_1 = aiPair * 2;
         int ind_2 = ind_1 + 1;
-        if (mytest == -1)
+        if (aiPair == -1)
         {
             ind_1 = 0;
             ind_2 = 2;
@@ -92,22 +92,22 @@ public class PlayMakerStatusController : MonoBehaviour {
 
         AIs_Mask[1].color = AIs_Mask[0].color =  Color.white;
 
-        GameObject k_1 = Instantiate(allAI[ind_1], AI_1_Pos.position, Quaternion.identity) as GameObject;
-        k_1.transform.SetParent(AI_1_Pos);
-        k_1.GetComponent<SpriteRenderer>().material = AIs_Mask[0];
-        if (k_1.transform.childCount != 0)
+        GameObject ai_1 = Instantiate(allAI[ind_1], AI_1_Pos.position, Quaternion.identity) as GameObject;
+        ai_1.transform.SetParent(AI_1_Pos);
+        ai_1.GetComponent<SpriteRenderer>().material = AIs_Mask[0];
+        if (ai_1.transform.childCount != 0)
         {
-            k_1.transform.GetChild(0).gameObject.GetComponent<SpriteRenderer>().material = k_1.GetComponent<SpriteRenderer>().material;
+            ai_1.transform.GetChild(0).gameObject.GetComponent<SpriteRenderer>().material = ai_1.GetComponent<SpriteRenderer>().material;
         }
 
-        GameObject k_2 = Instantiate(allAI[ind_2], AI_2_Pos.position, Quaternion.identity) as GameObject;
-        k_2.transform.SetParent(AI_2_Pos);
-        k_2.GetComponent<SpriteRenderer>().material = AIs_Mask[1];
-        if (k_2.transform.childCount != 0)
+        GameObject ai_2 = Instantiate(allAI[ind_2], AI_2_Pos.position, Quaternion.identity) as GameObject;
+        ai_2.transform.SetParent(AI_2_Pos);
+        ai_2.GetComponent<SpriteRenderer>().material = AIs_Mask[1];
+        if (ai_2.transform.childCount != 0)
         {
-            k_2.transform.GetChild(0).gameObject.GetComponent<SpriteRenderer>().material = k_2.GetComponent<SpriteRenderer>().material;
+            ai_2.transform.GetChild(0).gameObject.GetComponent<SpriteRenderer>().material = ai_2.GetComponent<SpriteRenderer>().material;
         }
-        k_2.transform.localScale = new Vector3(-k_2.transform.localScale.x, 1.5f, 1.5f);
+        ai_2.transform.localScale = new Vector3(-ai_2.transform.localScale.x, 1.5f, 1.5f);
 
 
         for (int i = 0; i < 4; i++)

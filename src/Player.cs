@@ -113,12 +113,12 @@ public class Player : MonoBehaviour
             {
                 if (!changeTarget)
                 {
-                    int A = Random.Range(0, _target.getCount());
-                    int B = _target.getCardContent(A);
-                    _target.cardobj[A].GetComponent<makeCardAlpha>().that_ItAlpha();
-                    _target.GiveOtherCard(A); //先讓所選的card刪掉
-                    _player.GetOtherCard(B);//再增加Card
-                    if (B == 8) //吃鬼牌負面回應
+                    int choice = Random.Range(0, _target.getCount());
+                    int content = _target.getCardContent(choice);
+                    _target.cardobj[choice].GetComponent<makeCardAlpha>().that_ItAlpha();
+                    _target.GiveOtherCard(choice); //先讓所選的card刪掉
+                    _player.GetOtherCard(content);//再增加Card
+                    if (content == 8) //吃鬼牌負面回應
                     {
                         PlayerGetGhost(_targetAI);
                     }
@@ -126,12 +126,12 @@ public class Player : MonoBehaviour
                 }
                 else
                 {
-                    int A = Random.Range(0, _nextTarget.getCount());
-                    int B = _nextTarget.getCardContent(A);
-                    _nextTarget.cardobj[A].GetComponent<makeCardAlpha>().that_ItAlpha();
-                    _nextTarget.GiveOtherCard(A); //先讓所選的card刪掉
-                    _player.GetOtherCard(B);//再增加Card
-                    if (B == 8) //吃鬼牌負面回應
+                    int choice = Random.Range(0, _nextTarget.getCount());
+                    int content = _nextTarget.getCardContent(choice);
+                    _nextTarget.cardobj[choice].GetComponent<makeCardAlpha>().that_ItAlpha();
+                    _nextTarget.GiveOtherCard(choice); //先讓所選的card刪掉
+                    _player.GetOtherCard(content);//再增加Card
+                    if (content == 8) //吃鬼牌負面回應
                     {
                         PlayerGetGhost(_nextTargetAI);
                     }
