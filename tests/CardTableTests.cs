@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using UserData;
 using Xunit;
 
-// The card table's jobs and rules, through the MainGame scene and the host's commands.
+// What the card table does, and its rules, through the MainGame scene and the host's commands.
 public class CardTableTests : HostSession
 {
     // The roulette stops with this head in the middle: wait 4 gives the player, 2.5 AI_1.

@@ -9,7 +9,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// The rules that the jobs rest on, through the game's own classes.
+// The rules that the game rests on, through its own classes.
 public class RulesTests
 {
     public RulesTests()

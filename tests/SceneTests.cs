@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using UserData;
 using Xunit;
 
-// The jobs of every scene but the card table, through the host's scenes and commands.
+// What every scene but the card table does, through the host's scenes and commands.
 public class SceneTests : HostSession
 {
     [Fact]
